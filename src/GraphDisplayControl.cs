@@ -212,7 +212,7 @@ namespace GraphDisplay
 								{
 									e.Graphics.FillRectangle(Brushes.Red, 0 + 1, 0 + 1, w - 0 - 1, h - 0 + 1);
 								}
-								else if (current >= 100)
+								else if (current >= span)
 								{
 									e.Graphics.FillRectangle(Brushes.Gray, 0 + 1, 0 + 1, w - 0 - 1, h - 0 + 1);
 								}

@@ -63,6 +63,10 @@ namespace GraphDisplay.Tests
 			AssertColor(Color.Black, bitmap, 100, 58);
 			AssertColor(Color.White, bitmap, 10, 25);
 
+			control.span = 50;
+			control.SetData(80);
+			AssertColor(Color.Gray, Render(control), 100, 90);
+
 			control.under = 1;
 			AssertColor(Color.Blue, Render(control), 100, 10);
 			control.under = 0;
