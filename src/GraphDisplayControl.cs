@@ -150,9 +150,9 @@ namespace GraphDisplay
 								by /= (float) span;
 								by *= h;
 							}
-							float random = range - i * pitch - 1;
-							float random2 = random - pitch;
-							e.Graphics.DrawLine(Pens.Gray, (int) (random - 0), (int) (h - bx), (int) (random2 - 0), (int) (h - by));
+							float x1 = range - i * pitch - 1;
+							float x2 = x1 - pitch;
+							e.Graphics.DrawLine(Pens.Gray, (int) (x1 - 0), (int) (h - bx), (int) (x2 - 0), (int) (h - by));
 							
 						}
 					}
