@@ -134,9 +134,9 @@ namespace GraphDisplay
 
 						if (grid != 0)
 						{
-							e.Graphics.DrawLine(Pens.White, 0, (h / 4) - 0, w, (h / 4) - 0);
-							e.Graphics.DrawLine(Pens.White, 0, (h / 2) - 0, w, (h / 2) - 0);
-							e.Graphics.DrawLine(Pens.White, 0, (h * 3 / 4) - 0, w, (h * 3 / 4) - 0);
+							e.Graphics.DrawLine(Pens.White, 0, h / 4, w, h / 4);
+							e.Graphics.DrawLine(Pens.White, 0, h / 2, w, h / 2);
+							e.Graphics.DrawLine(Pens.White, 0, h * 3 / 4, w, h * 3 / 4);
 						}
 
 						for (i = 0; i < datasize - 1 ; i++)
@@ -152,7 +152,7 @@ namespace GraphDisplay
 							}
 							float x1 = range - i * pitch - 1;
 							float x2 = x1 - pitch;
-							e.Graphics.DrawLine(Pens.Gray, (int) (x1 - 0), (int) (h - bx), (int) (x2 - 0), (int) (h - by));
+							e.Graphics.DrawLine(Pens.Gray, (int) x1, (int) (h - bx), (int) x2, (int) (h - by));
 							
 						}
 					}
@@ -174,7 +174,7 @@ namespace GraphDisplay
 								}
 								bx = bx / (float) span;
 								bx = range * bx;
-								e.Graphics.FillRectangle(Brushes.Gray, 0, 0, (int) bx - 1, h - 0 - 1);
+								e.Graphics.FillRectangle(Brushes.Gray, 0, 0, (int) bx - 1, h - 1);
 							}
 						}
 						catch (Exception e2)
@@ -186,9 +186,9 @@ namespace GraphDisplay
 						//Draw Grid
 						if (grid != 0)
 						{
-							e.Graphics.DrawLine(Pens.White, 0, (h / 4) - 0, w, (h / 4) - 0);
-							e.Graphics.DrawLine(Pens.White, 0, (h / 2) - 0, w, (h / 2) - 0);
-							e.Graphics.DrawLine(Pens.White, 0, (h * 3 / 4) - 0, w, (h * 3 / 4) - 0);
+							e.Graphics.DrawLine(Pens.White, 0, h / 4, w, h / 4);
+							e.Graphics.DrawLine(Pens.White, 0, h / 2, w, h / 2);
+							e.Graphics.DrawLine(Pens.White, 0, h * 3 / 4, w, h * 3 / 4);
 						}
 
 						try
@@ -206,19 +206,19 @@ namespace GraphDisplay
 								
 								if (under != 0)
 								{
-									e.Graphics.FillRectangle(Brushes.Blue, 0 + 1, 0 + 1, w - 0 - 1, h - 0 + 1);
+									e.Graphics.FillRectangle(Brushes.Blue, 1, 1, w - 1, h + 1);
 								}
 								else if (over != 0)
 								{
-									e.Graphics.FillRectangle(Brushes.Red, 0 + 1, 0 + 1, w - 0 - 1, h - 0 + 1);
+									e.Graphics.FillRectangle(Brushes.Red, 1, 1, w - 1, h + 1);
 								}
 								else if (current >= span)
 								{
-									e.Graphics.FillRectangle(Brushes.Gray, 0 + 1, 0 + 1, w - 0 - 1, h - 0 + 1);
+									e.Graphics.FillRectangle(Brushes.Gray, 1, 1, w - 1, h + 1);
 								}
 								else 
 								{
-									e.Graphics.FillRectangle(Brushes.Gray, 0 + 1, (int) h - (int) bx, w - 0 - 1, h - 0);
+									e.Graphics.FillRectangle(Brushes.Gray, 1, h - (int) bx, w - 1, h);
 								}
 							}
 						}
