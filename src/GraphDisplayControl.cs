@@ -121,7 +121,7 @@ namespace GraphDisplay
 			float bx;
 			float by;
 			float range = w;
-			float pitch = (float) (range / 100.0);
+			float pitch = range / datasize;
 			int i;
 			
 			//Print Bars
