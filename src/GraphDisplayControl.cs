@@ -170,7 +170,7 @@ namespace GraphDisplay
 							{
 								unsafe
 								{
-									bx = (float)*xvalue;
+									bx = *xvalue;
 								}
 								bx = bx / (float) span;
 								bx = range * bx;
@@ -200,7 +200,7 @@ namespace GraphDisplay
 								{
 									current = *xvalue;
 								}
-								bx = (float) current;
+								bx = current;
 								bx = bx / (float) span;
 								bx = (float) h * bx;
 								
